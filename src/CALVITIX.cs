@@ -67,7 +67,7 @@ namespace symetor{
 
         public static bool IsWin7System()
         {
-            if (Environment.Is64BitOperatingSystem)
+            if (Environment.Is64BitOperatingSystem && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 MessageBox.Show("This software does not support 64bit operating system, 32bitWin7 system is recommend!");
                 Environment.Exit(0x00);
