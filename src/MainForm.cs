@@ -120,9 +120,41 @@ namespace symetor
         {
         }
 
+        /// <summary>
+        /// Advances SystemTime and drains the frames the card sent; each one with a good checksum
+        /// becomes a Report.
+        /// </summary>
         private void 定时器_Tick(object sender, EventArgs e)
         {
             SystemTime += (uint)定时器.Interval;
+
+            int p;
+            while ((p = hxComm.rxfifo.OutputOpenFifo()) != -1)
+            {
+                byte[] frame = new byte[8];
+                Array.Copy(hxComm.rxfifo.myfifo, p, frame, 0, 8);
+                hxComm.rxfifo.OutputCloseFifo();
+                if (CCommu.checkSum(frame, 0))
+                    ProcessReport(new Report(frame[0], frame));
+            }
+        }
+
+        /// <summary>
+        /// The card's dynamic offsets (int, little-endian in the data bytes) are shown in the open
+        /// DynamicAdj and the offset label; other reports are dropped.
+        /// </summary>
+        private void ProcessReport(Report r)
+        {
+            int value = BitConverter.ToInt32(r.reportBuff, 3);
+            switch (r.reportID)
+            {
+                case CCommu.SEND_DYNAMIC_XACC: DynaXReal = value; break;
+                case CCommu.SEND_DYNAMIC_YACC: DynaYReal = value; break;
+                case CCommu.SEND_DYNAMIC_ZACC: DynaZReal = value; break;
+                default: return;
+            }
+            dnform?.RenewDynamicReal(DynaXReal, DynaYReal, DynaZReal);
+            Renew首轮偏移();
         }
 
         private void 硬件设置_Click(object sender, EventArgs e)
