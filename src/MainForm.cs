@@ -45,6 +45,10 @@ namespace symetor
         public CCommu hxComm;
         public AT93c46 at93c46;
         private Ols ols;
+        /// <summary>
+        /// The key counter, EEPROM word C46_DECRYPT_TIMES, as read at start.
+        /// </summary>
+        private ushort decryptTimes;
 
         public MainForm()
         {
@@ -59,11 +63,25 @@ namespace symetor
             thd.Start();
 
             CNC.get_pulse_equ(ref CNC.pulse_equX, ref CNC.pulse_equY, ref CNC.pulse_equZ);
+            ReadLicence();
+            uint eax = 0, ebx = 0, ecx = 0, edx = 0;
+            if (ols.Cpuid(1, ref eax, ref ebx, ref ecx, ref edx) != 0)
+            {
+                CpuID[0] = eax;
+                CpuID[1] = edx;
+                CpuID[2] = ecx;
+            }
 
             if (hxComm.hxio_reg_address != 0)
                 状态栏.Text = "Card port: 0x" + hxComm.hxio_reg_address.ToString("X4");
             else
                 状态栏.Text = "No card";
+            if (Encrypt.ExpireStatus_HW == 0)
+                状态栏.Text += "    Licence: permanent";
+            else if (Encrypt.ExpireStatus_HW == 1)
+                状态栏.Text += "    Licence: limited";
+            else
+                状态栏.Text += "    Licence: expired";
             定时器.Start();
         }
 
@@ -113,11 +131,82 @@ namespace symetor
 
         public string getdat()
         {
-            return "";
+            return decryptTimes.ToString();
         }
 
+        /// <summary>
+        /// Reads the licence record and the key counter from the card's EEPROM, sets
+        /// Encrypt.ExpireStatus_HW (0 permanent, 1 limited, 2 expired) and allows or bans the NC.
+        /// </summary>
+        private void ReadLicence()
+        {
+            byte[] rd1c46 = new byte[12];
+            byte[] rd2c46 = new byte[12];
+            byte[] uid = new byte[2];
+            byte[] mfrs = new byte[2];
+            ushort times = 0;
+            uint sec = 0;
+
+            command_switch(CCommu.INS_ALLOW_C46);
+            Thread.Sleep(20);
+            bool good = at93c46.RdC46Code(ref rd1c46, ref rd2c46, ref times, ref sec, ref uid, ref mfrs);
+            decryptTimes = at93c46._93C46_Read(AT93c46.C46_DECRYPT_TIMES);
+            command_switch(CCommu.INS_BAN_C46);
+
+            if (good)
+            {
+                UID2byte = uid;
+                Encrypt.MFRS = mfrs;
+                Encrypt.Current_Times = times;
+                Encrypt.Current_Sec = sec;
+            }
+            if (!good || (ushort)(mfrs[0] | (mfrs[1] << 8)) != Encrypt.VALID_MFRS || times == 0 || sec == 0)
+                Encrypt.ExpireStatus_HW = 2;
+            else if (times == Encrypt.VALID_TIMES && sec == Encrypt.VALID_SEC)
+                Encrypt.ExpireStatus_HW = 0;
+            else
+                Encrypt.ExpireStatus_HW = 1;
+
+            if (Encrypt.ExpireStatus_HW == 2)
+                ShutNC();
+            else
+                command_switch(CCommu.INS_ALLOW_NC);
+        }
+
+        /// <summary>
+        /// Applies an imported key: dat must equal the key counter on the card and ver must pass
+        /// Encrypt.GetEncryptTime for this card with the valid manufacturer. Then the record
+        /// {times, sec, UID2byte, manufacturer} is written and the counter goes up by one.
+        /// </summary>
         public void ProceeNewCode(byte[] ver, byte[] dat)
         {
+            uint sec = 0;
+            ushort times = 0;
+            byte[] mo = new byte[2];
+            string msg;
+
+            command_switch(CCommu.INS_ALLOW_C46);
+            Thread.Sleep(20);
+            ushort counter = at93c46._93C46_Read(AT93c46.C46_DECRYPT_TIMES);
+            if ((ushort)(dat[0] | (dat[1] << 8)) != counter)
+            {
+                msg = "The key was made for another state of this card, it can't be used!";
+            }
+            else if (!Encrypt.GetEncryptTime(ver, UID2byte, ref sec, ref times, ref mo) || (ushort)(mo[0] | (mo[1] << 8)) != Encrypt.VALID_MFRS)
+            {
+                msg = "The key is not valid for this card!";
+            }
+            else
+            {
+                byte[] record = { (byte)times, (byte)(times >> 8), (byte)sec, (byte)(sec >> 8), (byte)(sec >> 16), (byte)(sec >> 24), UID2byte[0], UID2byte[1], mo[0], mo[1], 0, 0 };
+                at93c46.WrC46Code(record);
+                at93c46._93C46_EnableWrite(true);
+                at93c46._93C46_Write(AT93c46.C46_DECRYPT_TIMES, (ushort)(counter + 1));
+                at93c46._93C46_EnableWrite(false);
+                msg = "The key has been imported, please restart the software!";
+            }
+            command_switch(CCommu.INS_BAN_C46);
+            MessageBox.Show(msg);
         }
 
         /// <summary>
