@@ -224,7 +224,7 @@ namespace OpenLibSys
             }
             else if (op == 3)
             {
-                Erase(address, address);
+                Fill(address, address, 0xFFFF);
             }
             else if ((address >> 4) == 3)
             {
@@ -236,34 +236,27 @@ namespace OpenLibSys
             }
             else
             {
-                Erase(0, 63);
+                Fill(0, 63, 0xFFFF);
             }
         }
 
         private void Store(ushort data)
         {
-            if (!writeEnabled)
-            {
-                return;
-            }
             if (op == 1)
             {
-                eeprom[address] = data;
+                Fill(address, address, data);
             }
             else
             {
-                for (int i = 0; i < eeprom.Length; i++)
-                {
-                    eeprom[i] = data;
-                }
+                Fill(0, 63, data);
             }
         }
 
-        private void Erase(int first, int last)
+        private void Fill(int first, int last, ushort value)
         {
             for (int i = first; writeEnabled && i <= last; i++)
             {
-                eeprom[i] = 0xFFFF;
+                eeprom[i] = value;
             }
         }
     }
