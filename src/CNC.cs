@@ -83,7 +83,7 @@ namespace symetor
                     MessageBox.Show("Configuration file is missing! The pulse equivalent will not be correct! Please restart the software!");
                     return;
                 }
-                f_in = new System.IO.FileStream(filename, System.IO.FileMode.Open);
+                f_in = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 // Files under 69000 bytes are rejected before any seek, so a truncated file never
                 // yields partial axis values.
                 if ((uint)f_in.Length < 69000)

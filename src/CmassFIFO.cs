@@ -19,10 +19,12 @@ namespace symetor
 
         public void FlushMassFifo()
         {
+            Monitor.Enter(CommucationAtom);
             this.inptr = 0;
             this.outptr = 0;
             this.fullflag = false;
             this.emptyflag = true;
+            Monitor.Exit(CommucationAtom);
         }
         public object CommucationAtom = new object();
         public CmassFIFO(uint idepth, uint iwidth)

@@ -363,6 +363,7 @@ namespace symetor
             // The delay goes into bits 16 and up. Its 10-100 range fits easily.
             cmd_c = (uint)(MainForm.PCIextraDly << 16);
             Program.mMainForm.command_send(0xa6, 0x8006, cmd_c);
+            System.Threading.Thread.Sleep(2);
             // The buffer size sits in the top byte. The 10-60 input range keeps it well below the
             // sign bit.
             cmd_c = (uint)(MainForm.CmdBufferSize << 24);
