@@ -166,7 +166,7 @@ namespace symetor
                     }
                     // The card only uses the new setting once this is sent. Storing Dynamic_Rate
                     // alone does not reach the card.
-                    Program.mMainForm.command_send(190, 0x8006, state);
+                    Program.mMainForm.command_send(CCommu.SET_DYNAMIC_MODE, CCommu.HK_BUSADDR, state);
                 }
             }
         }

@@ -313,7 +313,7 @@ namespace symetor
             }
             // A short pause follows each write so the card can take one command before the next
             // arrives.
-            Program.mMainForm.command_send(0xbc, 0x8006, cmd_c);
+            Program.mMainForm.command_send(CCommu.SET_SIGNAL_MODAF, CCommu.HK_BUSADDR, cmd_c);
             System.Threading.Thread.Sleep(2);
             cmd_c = 0;
             int acc_type = 2;
@@ -356,23 +356,23 @@ namespace symetor
                 cmd_c = cmd_c | 0;
             }
 
-            Program.mMainForm.command_send(0xbb, 0x8006, cmd_c);
+            Program.mMainForm.command_send(CCommu.SET_SIGNAL_MOD, CCommu.HK_BUSADDR, cmd_c);
             System.Threading.Thread.Sleep(2);
             #endregion
             #region 指令2
             // The delay goes into bits 16 and up. Its 10-100 range fits easily.
             cmd_c = (uint)(MainForm.PCIextraDly << 16);
-            Program.mMainForm.command_send(0xa6, 0x8006, cmd_c);
+            Program.mMainForm.command_send(CCommu.SET_EXTRA_DLY, CCommu.HK_BUSADDR, cmd_c);
             System.Threading.Thread.Sleep(2);
             // The buffer size sits in the top byte. The 10-60 input range keeps it well below the
             // sign bit.
             cmd_c = (uint)(MainForm.CmdBufferSize << 24);
-            Program.mMainForm.command_send(0xa5, 0x8006, cmd_c);
+            Program.mMainForm.command_send(CCommu.SET_BUF_SIZE, CCommu.HK_BUSADDR, cmd_c);
             System.Threading.Thread.Sleep(2);
             // The save command comes last, so everything sent above is what gets stored on the
             // card.
             cmd_c = 0;    //CMD_SAVE = 157  发送当前设置并将当前设置保存到板卡中。
-            Program.mMainForm.command_send(0x9d, 0x8006, cmd_c);
+            Program.mMainForm.command_send(CCommu.CMD_SAVE, CCommu.HK_BUSADDR, cmd_c);
             #endregion
             // Gives the card time to finish saving before the shutdown prompt can cut power.
             System.Threading.Thread.Sleep(50);
