@@ -580,37 +580,37 @@ namespace symetor {
         /// </summary>
         public void SendPCISR(uint HKadress) {
             if (InPCSending) {
-                if ((PCSendingPtr == 0)) {
-                    if ((HalfPtr == 0)) {
-                        uint sd1 = (((uint)(((uint)(sbuf[(int)(PCSendingPtr)] & 0x0F)) << 2) | 0 | 1));
+                if (PCSendingPtr == 0) {
+                    if (HalfPtr == 0) {
+                        uint sd1 = ((uint)(sbuf[PCSendingPtr] & 0x0F) << 2) | 0 | 1;
                         // Port write errors are ignored and the half still counts as sent.
-                        try { ols.WriteIoPortDword((ushort)HKadress, ((uint)(sd1 | ((sd1 << 8)) | ((sd1 << 16)) | ((sd1 << 24))))); }
+                        try { ols.WriteIoPortDword((ushort)HKadress, sd1 | (sd1 << 8) | (sd1 << 16) | (sd1 << 24)); }
                         catch (System.Exception) { }
                         HalfPtr = 1;
                         return;
                     } else {
-                        uint sd1 = (uint)((((int)(sbuf[(int)(PCSendingPtr)] & 0xF0)) >> 2) | 2 | 1);
-                        try { ols.WriteIoPortDword((ushort)HKadress, ((uint)(sd1 | ((sd1 << 8)) | ((sd1 << 16)) | ((sd1 << 24))))); }
+                        uint sd1 = (uint)(((sbuf[PCSendingPtr] & 0xF0) >> 2) | 2 | 1);
+                        try { ols.WriteIoPortDword((ushort)HKadress, sd1 | (sd1 << 8) | (sd1 << 16) | (sd1 << 24)); }
                         catch (System.Exception) { }
-                        HalfPtr = (0);
-                        (PCSendingPtr)++;
+                        HalfPtr = 0;
+                        PCSendingPtr++;
                         return;
                     }
                 } else {
-                    if ((HalfPtr == 0)) {
-                        uint sd1 = (((uint)(((uint)(sbuf[(int)(PCSendingPtr)] & 0x0F)) << 2) | 0 | 0));
-                        try { ols.WriteIoPortDword((ushort)HKadress, ((uint)(sd1 | ((sd1 << 8)) | ((sd1 << 16)) | ((sd1 << 24))))); }
+                    if (HalfPtr == 0) {
+                        uint sd1 = ((uint)(sbuf[PCSendingPtr] & 0x0F) << 2) | 0 | 0;
+                        try { ols.WriteIoPortDword((ushort)HKadress, sd1 | (sd1 << 8) | (sd1 << 16) | (sd1 << 24)); }
                         catch (System.Exception) { }
                         HalfPtr = 1;
                         return;
                     } else {
-                        uint sd1 = (uint)((((int)(sbuf[(int)(PCSendingPtr)] & 0xF0)) >> 2) | 2 | 0);
-                        try { ols.WriteIoPortDword((ushort)HKadress, ((uint)(sd1 | ((sd1 << 8)) | ((sd1 << 16)) | ((sd1 << 24))))); }
+                        uint sd1 = (uint)(((sbuf[PCSendingPtr] & 0xF0) >> 2) | 2 | 0);
+                        try { ols.WriteIoPortDword((ushort)HKadress, sd1 | (sd1 << 8) | (sd1 << 16) | (sd1 << 24)); }
                         catch (System.Exception) { }
-                        HalfPtr = (0);
-                        (PCSendingPtr)++;
+                        HalfPtr = 0;
+                        PCSendingPtr++;
                         // Sending ends after the high half of the 8th byte, the checksum.
-                        if ((PCSendingPtr == PC_FRAME_TOTAL_LEN)) { InPCSending = false; }
+                        if (PCSendingPtr == PC_FRAME_TOTAL_LEN) { InPCSending = false; }
                     }
                 }
             }

@@ -305,7 +305,7 @@ namespace symetor
             {
                 if ((IO & (1 << i)) != 0)
                 {
-                    CNC.GenMCode((byte)1, (uint)i, out str);
+                    CNC.GenMCode(1, (uint)i, out str);
                 }
                 else
                 {

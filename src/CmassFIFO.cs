@@ -36,7 +36,7 @@ namespace symetor
             // The loop stops before index 0, which is cleared on its own.
             for (uint num = (this.depth * this.width) - 1; num != 0; num--)
             {
-                this.myfifo[(int) num] = 0;
+                this.myfifo[num] = 0;
             }
             this.myfifo[0] = 0;
             this.inptr = 0;
